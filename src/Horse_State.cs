@@ -1,0 +1,5 @@
+public enum Horse_State
+{
+	Wander,
+	Gallop
+}

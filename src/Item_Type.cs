@@ -1,0 +1,5 @@
+public enum Item_Type
+{
+	None,
+	Carrot
+}

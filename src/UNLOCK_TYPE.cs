@@ -1,0 +1,6 @@
+public enum UNLOCK_TYPE
+{
+	SKIN,
+	HAIR,
+	SPECIAL
+}

@@ -1,0 +1,5 @@
+// Stand-in for the Boo runtime: the scripts only name its namespace.
+namespace Boo.Lang
+{
+	internal class Runtime {}
+}
