@@ -172,7 +172,7 @@ public static class Scenes
 		for (var i = 0; i < 5; i++)
 		{
 			var o = Obj("Obstacle" + (i + 1), i % 2 == 0 ? 0 : 3, 0, 10 * (i + 1));
-			o.Add<Renderer>(); o.Add<Obstacle>(); o.Add<ScrollObject>(s => s.delay = 1);
+			o.Add<Renderer>(); o.Add<Obstacle>(); o.Add<Exploder>(); o.Add<ScrollObject>(s => s.delay = 1);
 			Sphere(o, 0.5f, 0.5f, true);
 		}
 		var manager = Obj("GallopManager");
@@ -286,6 +286,7 @@ public static class Scenes
 	{
 		Common();
 		var grabber = Obj("ScreenGrabber");
+		grabber.Add<ScreenGrabber>();
 		grabber.Add<CamTrigger>();
 		var manager = Obj("CameraManager");
 		manager.Add<AudioSource>();

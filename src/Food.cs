@@ -36,4 +36,13 @@ public class Food : MonoBehaviour
 		if(rb) 
 		rb.isKinematic = true;
 	}
+	
+	public virtual void hide(){
+		childRenderer.enabled = false;
+		reset();
+	}
+	
+	public virtual void show(){
+		childRenderer.enabled = true;
+	}
 }

@@ -43,6 +43,8 @@ public class HomeManager : MonoBehaviour
 
 	public NewbiePanel newbiePanel;
 
+	private InventoryManager inventoryManager;
+
 	public virtual void Start()
 	{
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
@@ -55,6 +57,7 @@ public class HomeManager : MonoBehaviour
 		// Relies on a GameObject named "PlayerData" being present when this starts; Find returns
 		// null otherwise and later calls fail.
 		playerData = (PlayerData) GameObject.Find("PlayerData").GetComponent(typeof(PlayerData));
+		inventoryManager = (InventoryManager) GameObject.Find("InventoryManager").GetComponent(typeof(InventoryManager));
 		vrCam = GameObject.Find("VrCam");
 		// The gaze ray is cast from this left-eye camera, so the path under VrCam must match the
 		// rig hierarchy exactly.
@@ -391,7 +394,7 @@ public class HomeManager : MonoBehaviour
 		if (itemType == Item_Type.Carrot && numOfCarrots > 0)
 		{
 			hideOneActiveItem("Carrot");
-			showHandItem(itemType);
+			inventoryManager.showHandItem(itemType);
 			numOfCarrots--;
 		}
 	}

@@ -76,6 +76,7 @@ public class TrekManager : MonoBehaviour {
 		// runs out.
 		endTime = Time.time + trekTime;
 		setTimeCircle();
+		chooseRandomLootDrops();
 	}
 	
 	
