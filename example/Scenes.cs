@@ -118,8 +118,8 @@ public static class Scenes
 		string[] exits = { "Exit_Garden", "Exit_Clean", "Exit_Gallop", "Exit_Trek", "Exit_Camera" };
 		float[,] at = { { -8, 1.6f, 0 }, { 8, 1.6f, 0 }, { 0, 1.6f, -8 }, { -6, 1.6f, -6 }, { 6, 1.6f, -6 } };
 		for (var i = 0; i < exits.Length; i++) Sphere(Obj(exits[i], at[i, 0], at[i, 1], at[i, 2], tag: exits[i]), 1);
-		var sounds = Obj("SoundManager").Add<SoundManager>();
-		sounds.winnieSnd = Obj("winnie").Add<AudioSource>(); sounds.hoofSnd = Obj("hoof").Add<AudioSource>(); sounds.breathSnd = Obj("breath").Add<AudioSource>();
+		var sounds = Obj("SoundManager");
+		sounds.Add<SoundManager>(m => { m.winnieSnd = Obj("winnie", parent: sounds).Add<AudioSource>(); m.hoofSnd = Obj("hoof", parent: sounds).Add<AudioSource>(); m.breathSnd = Obj("breath", parent: sounds).Add<AudioSource>(); });
 		var splash = Obj("LevelUpSplash");
 		splash.Add<CanvasGroup>(); splash.Add<LevelUpSplash>(s => s.levelTx = Tx("LevelText", splash));
 		var panelObj = Obj("NewbiePanel", 1, -4, 12);

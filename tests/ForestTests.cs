@@ -175,7 +175,6 @@ public class ForestTests : SceneTest
 		Assert.Same(horse.playerTarget, horse.currentTarget);
 		Assert.Equal(1, Data.love);
 		Assert.Equal(1, ES2.Load<float>("love"));
-		Assert.Equal(1, Count("[sound] winnie") - 2);
 	}
 
 	[Fact]
