@@ -89,10 +89,7 @@ public class GallopTests : SceneTest
 		Assert.Equal(new[] { false, true, false, true, false }, gallop.heartMarkers.Select(m => m.enabled));
 		Assert.Equal(2, Data.fit);
 		Wait(2.5f);
-		Assert.Equal("1.forest", Engine.scene);
-		var home = Find<HomeManager>("HomeManager");
-		Wait(3);
-		Assert.Same(home, Find<HomeManager>("HomeManager"));
+		AssertLoadedOnce("1.forest");
 	}
 }
 
@@ -131,10 +128,7 @@ public class TrekTests : SceneTest
 		Wait(59.5f);
 		Assert.Equal("5.trek", Engine.scene);
 		Wait(1.6f);
-		Assert.Equal("1.forest", Engine.scene);
-		var home = Find<HomeManager>("HomeManager");
-		Wait(2);
-		Assert.Same(home, Find<HomeManager>("HomeManager"));
+		AssertLoadedOnce("1.forest");
 	}
 }
 

@@ -33,6 +33,15 @@ public abstract class SceneTest : IDisposable
 		for (var i = 0; i < frames; i++) Engine.Frame(1f / 30);
 	}
 
+	/// <summary>The scene is the one loaded, and it is not loaded again.</summary>
+	protected void AssertLoadedOnce(string scene)
+	{
+		Assert.Equal(scene, Engine.scene);
+		var rig = GameObject.Find("VrCam");
+		Wait(2);
+		Assert.Same(rig, GameObject.Find("VrCam"));
+	}
+
 	protected static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 	protected static PlayerData Data { get { return Find<PlayerData>("PlayerData"); } }
 

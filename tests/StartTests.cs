@@ -30,10 +30,7 @@ public class ConfigTests : SceneTest
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 		Wait(0);
 		Assert.False(start.interactable);
-		Assert.Equal("0.LogIn", Engine.scene);
-		var splash = Find<SplashManager>("SplashManager");
-		Wait(1);
-		Assert.Same(splash, Find<SplashManager>("SplashManager"));
+		AssertLoadedOnce("0.LogIn");
 	}
 }
 
@@ -54,9 +51,6 @@ public class SplashTests : SceneTest
 		Assert.Equal("0.LogIn", Engine.scene);
 		Trigger();
 		Wait(0.2f);
-		Assert.Equal("1.forest", Engine.scene);
-		var home = Find<HomeManager>("HomeManager");
-		Wait(1);
-		Assert.Same(home, Find<HomeManager>("HomeManager"));
+		AssertLoadedOnce("1.forest");
 	}
 }
