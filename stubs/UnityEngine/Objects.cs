@@ -19,7 +19,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
-			var t = (obj as GameObject ?? ((Component)obj).gameObject).transform;
+			var t = ((GameObject)obj).transform;
 			while (t.parent != null) t = t.parent;
 			t.gameObject.kept = true;
 		}
