@@ -127,10 +127,10 @@ public static class Scenes
 		{
 			n.tutImage = Obj("TutImage").Add<Image>(); n.tutTx = Tx("TutText");
 			n.mainMenu = Obj("MainMenu", 1, 4, 12); n.backBtn = Obj("BackButton", 0, 0, 0, panelObj);
-			n.panels = new[] { Page("Welcome to your dream horse."), Page("Look at a sign and pull the trigger to go there."), Page("Feed, clean and gallop your horse to level up.") };
+			n.panels = new[] { Page("Welcome to your horse."), Page("Look at a sign and pull the trigger to go there."), Page("Feed, clean and gallop your horse to level up.") };
 		});
 		Obj("StatsBar").Add<StatsBar>(s => { var i = Images("StatIcon", 5); s.happinessIcon = i[0]; s.foodIcon = i[1]; s.fitIcon = i[2]; s.cleanIcon = i[3]; s.loveIcon = i[4]; s.rankTx = Tx("RankText"); });
-		Obj("HUD").Add<HudManager>();
+		Obj("HudManager").Add<HudManager>();
 		var info = Obj("InfoBar");
 		info.Add<CanvasGroup>(); info.Add<InfoBar>();
 		Tx("Text", Obj("Panel", 0, 0, 0, info));

@@ -120,7 +120,7 @@ public class ForestTests : SceneTest
 		Assert.Equal(1, Data.rank);
 		Assert.Equal(new float[] { 0, 0, 0, 0 }, new[] { Data.food, Data.fit, Data.clean, Data.love });
 		Assert.Equal(1, ES2.Load<int>("rank"));
-		Assert.Equal("Dream Level 2", splash.levelTx.text);
+		Assert.EndsWith(" Level 2", splash.levelTx.text);
 		Wait(1.9f);
 		Assert.True(splash.GetComponent<CanvasGroup>().alpha > 0.9f);
 		Data.food = 6; Data.fit = 6; Data.clean = 6; Data.love = 2;

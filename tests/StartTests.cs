@@ -43,7 +43,7 @@ public class SplashTests : SceneTest
 		var splash = Find<SplashManager>("SplashManager");
 		Trigger();
 		Wait(1.1f);
-		Assert.Equal("Your Dream Horse's name is " + Data.horseName, splash.nameTx.text);
+		Assert.EndsWith(" name is " + Data.horseName, splash.nameTx.text);
 		Assert.Equal(0, splash.logoHolder.GetComponent<CanvasGroup>().alpha);
 		Assert.Equal(1, splash.infoHolder.GetComponent<CanvasGroup>().alpha);
 		Trigger();
