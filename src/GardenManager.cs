@@ -87,8 +87,8 @@ public class GardenManager : MonoBehaviour
 	
 	public virtual GameObject getRandomFoodType(){
 		var numOfFood = availableFood.Length;
-		// Random.value can be 1.0, which gives an index equal to Length.
-		var rand = (int)(Random.value * numOfFood);
+		// The int Range max is exclusive, so the index stays below Length.
+		var rand = Random.Range(0, numOfFood);
 		return availableFood[rand];
 	}
 	

@@ -32,9 +32,9 @@ public class Obstacle : MonoBehaviour
 
     public void OnTriggerEnter(Collider other)
     {
-        // awarded stops a late trigger from counting a failure after a success; hitPlayer is not
-        // checked, so repeated triggers can count more than once.
-        if (collisionEnabled && !awarded)
+        // awarded stops a late trigger from counting a failure after a success; hitPlayer stops
+        // repeated triggers in one pass from counting more than once.
+        if (collisionEnabled && !awarded && !hitPlayer)
         {
             Debug.Log(">>>>>> SMASHY!");
 

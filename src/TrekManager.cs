@@ -103,14 +103,14 @@ public class TrekManager : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// r is drawn from 0..i-1, so each element is swapped with one strictly before it. Arrays of
+	/// r is drawn from 0..i, so each element is swapped with itself or one before it. Arrays of
 	/// length 0 or 1 are left unchanged.
 	/// </summary>
 	public static void RandomizeBuiltinArray( object[] arr ) {
 		for (int i = arr.Length - 1; i > 0; i--)
 		{
 			//NOTE: Random.Range is max-EXCLUSIVE for int and max-INCLUSIVE for float
-			int r = UnityEngine.Random.Range(0, i);
+			int r = UnityEngine.Random.Range(0, i + 1);
 			object tmp = arr[i];
 			arr[i] = arr[r];
 			arr[r] = tmp;

@@ -91,10 +91,36 @@ public class GallopTests : SceneTest
 		Wait(2.5f);
 		AssertLoadedOnce("1.forest");
 	}
+
+	[Fact]
+	public void AnObstacleHitTwiceInOnePassCountsOnce()
+	{
+		Reload("3.gallop");
+		var gallop = Find<GallopManager>("GallopManager");
+		var obstacle = Find<Obstacle>("Obstacle3");
+		var horse = Find<Collider>("Horse");
+		obstacle.OnTriggerEnter(horse);
+		obstacle.OnTriggerEnter(horse);
+		Assert.Equal(4, gallop.numOfObstacles);
+		Assert.Equal(new[] { true, false, false, false, false }, gallop.crossMarkers.Select(m => m.enabled));
+	}
 }
 
 public class TrekTests : SceneTest
 {
+	[Fact]
+	public void ShuffledDropsCanStayInPlace()
+	{
+		var kept = 0;
+		for (var i = 0; i < 40; i++)
+		{
+			var drops = new object[] { "a", "b" };
+			TrekManager.RandomizeBuiltinArray(drops);
+			if ((string)drops[0] == "a") kept++;
+		}
+		Assert.InRange(kept, 1, 39);
+	}
+
 	[Fact]
 	public void LookingAtADropSteersTheHorseToCollectIt()
 	{
