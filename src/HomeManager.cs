@@ -398,8 +398,4 @@ public class HomeManager : MonoBehaviour
 			numOfCarrots--;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

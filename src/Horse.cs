@@ -205,8 +205,4 @@ public class Horse : MonoBehaviour
 	public virtual void hideMenu()
 	{
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -39,8 +39,4 @@ public class HorseCustomiser : MonoBehaviour
 		rend.material.mainTexture = _newTexture;
 		rend.material.SetTexture("_OverlayTex", _newDirtTexture);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

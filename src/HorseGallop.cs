@@ -33,8 +33,4 @@ public class HorseGallop : MonoBehaviour
 	{
 		animController.SetTrigger("Jump");
 	}
-
-	public virtual void Main()
-	{
-	}
 }

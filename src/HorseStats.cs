@@ -20,8 +20,4 @@ public class HorseStats : MonoBehaviour
 	{
 		skinId = skinIdToUse;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -58,8 +58,4 @@ public class HorseTrek : MonoBehaviour
 		Destroy(other.gameObject);
 		trekManager.collectLoot();
 	}
-
-	public virtual void Main()
-	{
-	}
 }

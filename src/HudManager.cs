@@ -66,8 +66,4 @@ public class HudManager : MonoBehaviour
 		yield return new WaitForSeconds(1);
 		rays.SetActive(false);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

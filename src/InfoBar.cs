@@ -114,8 +114,4 @@ public class InfoBar : MonoBehaviour
 		// entries.
 		messageStack.RemoveAt(0);
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -41,8 +41,4 @@ public class InventoryManager : MonoBehaviour
 		Utils.hideAll(handCarrot);
 		holdingItem = Item_Type.None;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

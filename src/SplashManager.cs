@@ -79,7 +79,4 @@ public class SplashManager : MonoBehaviour {
 		SceneManager.LoadScene(sceneToLoad);
 	}
 
-	public virtual void Main() {
-	}
-
 }

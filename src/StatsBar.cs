@@ -64,9 +64,5 @@ public class StatsBar : MonoBehaviour {
 		var rankStr = rank.ToString();
 		rankTx.text = rankStr;
 	}
-	
-	
-	public virtual void Main() {
-	}
 
 }

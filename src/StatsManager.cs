@@ -114,9 +114,5 @@ public class StatsManager : MonoBehaviour {
 		cleanTx.SetAllDirty();
 		loveTx.SetAllDirty();
 	}
-	
-	
-	public virtual void Main() {
-	}
 
 }

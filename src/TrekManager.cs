@@ -226,7 +226,5 @@ public class TrekManager : MonoBehaviour {
 		var fpsStr = UnityBuiltins.parseInt(fps);
 		fpsTx.text = fpsStr.ToString() + "fps";
 	}
-	public virtual void Main() {
-	}
 
 }

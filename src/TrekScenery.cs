@@ -61,9 +61,5 @@ public class TrekScenery : MonoBehaviour {
 			}
 		}
 	}
-	
-	
-	public virtual void Main() {
-	}
 
 }

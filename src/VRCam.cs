@@ -31,9 +31,5 @@ public class VRCam : MonoBehaviour {
 		if (dummy) {
 		}
 	}
-	
-	
-	public virtual void Main() {
-	}
 
 }

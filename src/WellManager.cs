@@ -152,9 +152,5 @@ public class WellManager : MonoBehaviour {
 		pos.y = y1;
 		horse.transform.position = pos;
 	}
-	
-	
-	public virtual void Main() {
-	}
 
 }

@@ -39,9 +39,5 @@ public class attachToCamera : MonoBehaviour {
 		pos.y = y1;
 		transform.position = pos;
 	}
-	
-	
-	public virtual void Main() {
-	}
 
 }

@@ -39,9 +39,5 @@ public class attachToTransform : MonoBehaviour {
 		fwd.y = y1;
 		transform.forward = fwd;
 	}
-	
-	
-	public virtual void Main() {
-	}
 
 }
