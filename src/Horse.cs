@@ -150,7 +150,7 @@ public class Horse : MonoBehaviour
 
 	public virtual void addHeartParticles()
 	{
-		GameObject _fx = (GameObject) Object.Instantiate(HeartParticles);
+		GameObject _fx = Object.Instantiate(HeartParticles);
 		_fx.transform.position = particlesMarker.transform.position;
 	}
 

@@ -19,7 +19,7 @@ public class LevelLockButton : MonoBehaviour {
     public void findComponents()
     {
         playerData = (PlayerData)GameObject.Find("PlayerData").GetComponent(typeof(PlayerData));
-        lockSprite = (GameObject) transform.Find("Lock").gameObject;
+        lockSprite = transform.Find("Lock").gameObject;
     }
     public void setComponents()
     {

@@ -66,7 +66,7 @@ public class SplashManager : MonoBehaviour {
 	
 	
 	public virtual void fadeInfoIn() {
-		nameTx.text = ("Your Dream Horse's name is " + playerData.horseName);
+		nameTx.text = "Your Dream Horse's name is " + playerData.horseName;
 		Go.to(infoHolder.GetComponent<CanvasGroup>(), 1f, new GoTweenConfig().floatProp("alpha", 1f, false));
 	}
 	

@@ -48,7 +48,7 @@ public class StatsManager : MonoBehaviour {
 			var c =  txInScene;
 			for (var j = 0; j < c.Count; j ++){
 				var tx =  c[j];
-				((Text)(tx)).SetAllDirty();
+				tx.SetAllDirty();
 			};
 		}
 	}
@@ -75,7 +75,7 @@ public class StatsManager : MonoBehaviour {
 		nameTx.SetAllDirty();
 		// Age comes from bornTime against the local clock.
 		var dt = DateTime.Now;
-		var ts = (dt - playerData.bornTime);
+		var ts = dt - playerData.bornTime;
 		var timePassedInSecs = (float)ts.TotalSeconds;
 		var timePassedInMins = timePassedInSecs / 60;
 		// Dividing minutes by 1440 gives days. Example: 3000 minutes is 2.08, converted to 2, then

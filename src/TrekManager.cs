@@ -183,7 +183,7 @@ public class TrekManager : MonoBehaviour {
 	public virtual void processLoot(Loot loot) {
 		var lootName = loot.name;
 		addNotification(lootName);
-		Debug.Log((">>>>>>> Collected " + lootName));
+		Debug.Log(">>>>>>> Collected " + lootName);
 		// typeIds other than 0–5 are still notified and logged, but change no stored amount.
 		if (loot.typeId == 0) {
 			playerData.foodStuffs[0].amount = playerData.foodStuffs[0].amount + loot.amount;
@@ -203,7 +203,7 @@ public class TrekManager : MonoBehaviour {
 	
 	public virtual void addNotification(string lootName) {
 		// A prefab named "UI/<loot name>Notification" must exist under Resources.
-		var sp = (GameObject)Instantiate(Resources.Load(("UI/" + lootName + "Notification")));
+		var sp = (GameObject)Instantiate(Resources.Load("UI/" + lootName + "Notification"));
 		sp.transform.parent = hud.transform;
 		// Assigning parent keeps the world pose, so the local values are reset to place the
 		// notification at the HUD origin.

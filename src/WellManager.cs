@@ -43,7 +43,7 @@ public class WellManager : MonoBehaviour {
 			var c =  txInScene;
 			for (var j = 0; j < c.Count; j ++){
 				var tx =  c[j];
-				((Text)(tx)).SetAllDirty();
+				tx.SetAllDirty();
 			};
 		}
 	}
@@ -54,7 +54,7 @@ public class WellManager : MonoBehaviour {
 	/// bubble.
 	/// </summary>
 	public virtual void refresh() {
-		bubblesTx.text = ("Bubbles x " + playerData.bubbles);
+		bubblesTx.text = "Bubbles x " + playerData.bubbles;
 		bubblesTx.SetAllDirty();
 	}
 	
@@ -78,7 +78,7 @@ public class WellManager : MonoBehaviour {
 	public virtual void onCardboardTriggered() {
 		Debug.Log("DO CLEAN");
 		var hit = checkObjectGazeHitData();
-		if (((bool)hit.collider)) {
+		if (hit.collider) {
 			var go = hit.collider.gameObject;
 			var val = go.tag;
 			if (val == "Clean_Section") {
@@ -91,7 +91,7 @@ public class WellManager : MonoBehaviour {
 	
 	
 	public virtual void processClick(string val) {
-		Debug.Log(("process click " + val));
+		Debug.Log("process click " + val);
 		if (val == "Exit_Forest") {
 			StartCoroutine(gotoForest());
 		}
@@ -107,7 +107,7 @@ public class WellManager : MonoBehaviour {
 		RaycastHit camHit;
 		if (Physics.Raycast(camRay, out camHit, 2000f)) {
 			var go = camHit.collider.gameObject;
-			if (((bool)go)) {
+			if (go) {
 				return camHit;
 			}
 		}
@@ -132,7 +132,7 @@ public class WellManager : MonoBehaviour {
 	public virtual void cleanAt(Vector3 point) {
 		var wasDirty = playerData.isHorseDirty();
 		if (playerData.bubbles > 0) {
-			var newB = (GameObject)Instantiate(Bubbles);
+			var newB = Instantiate(Bubbles);
 			newB.transform.position = point;
 			playerData.increaseClean(0.5f);
 			playerData.bubbles = playerData.bubbles - 1;
