@@ -73,7 +73,7 @@ public class GardenManager : MonoBehaviour
 		
 		var camTr 	 = gazeCam.transform;
 		var camRay 	 = new Ray(camTr.position, camTr.forward);
-	    var hit = new RaycastHit();
+	    RaycastHit hit;
 		// Casts 2000 units along the gaze; with no hit it returns this manager's own object.
 		if(Physics.Raycast(camRay, out hit, 2000)){
 			GameObject hitObj = hit.collider.gameObject;

@@ -26,8 +26,7 @@ public class Ground : MonoBehaviour
 		var multiply = 20; 
 		// Reads the old offset before setting the new one, so worldSpeed scales the per-frame
 		// change by 20.
-		var valMe = matOffsetY - offset;
-		worldSpeed = multiply * valMe;
+		worldSpeed = multiply * (matOffsetY - offset);
 		rend.material.SetTextureOffset ("_MainTex", new Vector2(0,offset));
 	}
 }

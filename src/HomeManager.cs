@@ -85,15 +85,11 @@ public class HomeManager : MonoBehaviour
 		// first.
 		yield return new WaitForSeconds(0.1f);
 		List<Text> txInScene = new List<Text>();
+		// FindObjectsOfTypeAll also returns inactive and asset-held Text objects, so hidden UI
+		// gets redrawn too.
+		foreach (Text tx in (Text[]) Resources.FindObjectsOfTypeAll(typeof(Text)))
 		{
-			// FindObjectsOfTypeAll also returns inactive and asset-held Text objects, so hidden UI
-			// gets redrawn too.
-			IEnumerator textEnumerator = ((Text[]) Resources.FindObjectsOfTypeAll(typeof(Text))).GetEnumerator();
-			while (textEnumerator.MoveNext())
-			{
-				Text tx = (Text) textEnumerator.Current;
-				txInScene.Add(tx);
-			}
+			txInScene.Add(tx);
 		}
 		for (int i = 0; i < txInScene.Count; i++)
 		{
@@ -162,9 +158,8 @@ public class HomeManager : MonoBehaviour
 
 	public virtual void hideAllItems(string itemTag)
 	{
-		int i;
 		GameObject[] _sceneItems = GameObject.FindGameObjectsWithTag(itemTag);
-		i = 0;
+		int i = 0;
 		while (i < _sceneItems.Length)
 		{
 			GameObject _item = _sceneItems[i];
@@ -175,9 +170,8 @@ public class HomeManager : MonoBehaviour
 
 	public virtual void showNumItems(int amount, string itemTag)
 	{
-		int i;
 		GameObject[] _sceneItems = GameObject.FindGameObjectsWithTag(itemTag);
-		i = 0;
+		int i = 0;
 		while (i < _sceneItems.Length)
 		{
 			GameObject _item = _sceneItems[i];
@@ -197,9 +191,8 @@ public class HomeManager : MonoBehaviour
 	/// </summary>
 	public virtual bool hideOneActiveItem(string itemTag)
 	{
-		int i;
 		GameObject[] _sceneItems = GameObject.FindGameObjectsWithTag(itemTag);
-		i = 0;
+		int i = 0;
 		while (i < _sceneItems.Length)
 		{
 			GameObject _item = _sceneItems[i];
@@ -215,9 +208,8 @@ public class HomeManager : MonoBehaviour
 
 	public virtual bool showOneInActiveItem(string itemTag)
 	{
-		int i;
 		GameObject[] _sceneItems = GameObject.FindGameObjectsWithTag(itemTag);
-		i = 0;
+		int i = 0;
 		while (i < _sceneItems.Length)
 		{
 			GameObject _item = _sceneItems[i];
@@ -239,21 +231,11 @@ public class HomeManager : MonoBehaviour
 	{
 		Transform t = gazeCam.transform;
 		Ray ray = new Ray(t.position, t.forward);
-		RaycastHit _hit = default(RaycastHit);
-		GameObject _hitObj = null;
-		RaycastHit result;
+		RaycastHit _hit;
 		// Gaze hits are limited to 2000 units; on a miss the default hit has a null collider,
 		// which callers test.
-		if (Physics.Raycast(ray, out _hit, 2000))
-		{
-			_hitObj = _hit.collider.gameObject;
-			result = _hit;
-		}
-		else
-		{
-			result = _hit;
-		}
-		return result;
+		Physics.Raycast(ray, out _hit, 2000);
+		return _hit;
 	}
 
 	public virtual IEnumerator gotoGarden()

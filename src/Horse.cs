@@ -83,8 +83,7 @@ public class Horse : MonoBehaviour
 	{
 		if (speed > 0)
 		{
-			Vector3 _targetPos = default(Vector3);
-			_targetPos = currentTarget.position;
+			Vector3 _targetPos = currentTarget.position;
 			_targetPos.y = transform.localPosition.y;
 			// The direction runs from the target toward the horse, so LookRotation faces away from
 			// the target; the model's forward axis is expected to match this.
@@ -100,10 +99,9 @@ public class Horse : MonoBehaviour
 				StartCoroutine(foundTarget());
 			}
 		}
-		int y = 0;
 		Vector3 _pos = transform.position;
 		// Pins the horse to world height 0 every frame.
-		_pos.y = y;
+		_pos.y = 0;
 		transform.position = _pos;
 	}
 
@@ -186,14 +184,13 @@ public class Horse : MonoBehaviour
 
 	public virtual void pickNewTarget()
 	{
-		int targetId;
 		GameObject[] _targetsInScene = GameObject.FindGameObjectsWithTag("Target");
 		oldTarget = currentTarget;
 		// This loops forever if at most one "Target" exists and it is already the current target;
 		// with no targets, Range(0,0) gives index 0 and throws.
 		while (currentTarget == oldTarget)
 		{
-			targetId = UnityEngine.Random.Range(0, _targetsInScene.Length);
+			int targetId = UnityEngine.Random.Range(0, _targetsInScene.Length);
 			currentTarget = _targetsInScene[targetId].transform;
 		}
 	}

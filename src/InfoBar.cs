@@ -63,9 +63,8 @@ public class InfoBar : MonoBehaviour
 		if (snap)
 		{
 			cg.alpha = 0;
-			int y = -300;
 			Vector3 pos = transform.localPosition;
-			pos.y = y;
+			pos.y = -300;
 			transform.localPosition = pos;
 		}
 		else
@@ -80,9 +79,8 @@ public class InfoBar : MonoBehaviour
 		if (snap)
 		{
 			cg.alpha = 1;
-			int y = 100;
 			Vector3 pos = transform.localPosition;
-			pos.y = y;
+			pos.y = 100;
 			transform.localPosition = pos;
 		}
 		else

@@ -57,13 +57,11 @@ public class NewbiePanel : MonoBehaviour {
         // this panel slides in with no back button.
         if (playerData.tutId == 0)
         {
-            int yVal;
             Vector3 tempPos = mainMenu.transform.localPosition;
 
 
           
-            // yVal only receives the value; the effect is moving the menu to y = -4.
-            tempPos.y = yVal = -4;
+            tempPos.y = -4;
             mainMenu.transform.localPosition = tempPos;
 
             Go.to(transform, 2, new GoTweenConfig().vector3Prop("localPosition", new Vector3(1, 4, 12), false));
@@ -74,10 +72,9 @@ public class NewbiePanel : MonoBehaviour {
         {
             Go.to(mainMenu.transform, 2, new GoTweenConfig().vector3Prop("localPosition", new Vector3(1, 4, 12), false));
 
-            int yVal1;
             Vector3 tempPos2 = transform.localPosition;
             
-            tempPos2.y = yVal1 = -4;
+            tempPos2.y = -4;
             transform.localPosition = tempPos2;
 
             firstRun = false;

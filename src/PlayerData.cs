@@ -168,8 +168,7 @@ public class PlayerData : MonoBehaviour {
 
     public void loadLocalData()
     {
-        string str = null;
-        str = ES2.Load<string>("lastUpdateTime");
+        string str = ES2.Load<string>("lastUpdateTime");
 
         // Parsed with the current culture, matching the DateTime.ToString format used on save.
         DateTime loadDateTime = DateTime.Parse(str);
@@ -232,11 +231,8 @@ public class PlayerData : MonoBehaviour {
 
     public void updateStats()
     {
-        float var = clean + fit + food + love;
-        float temp = var / levelCap * 1;
-
-        // health is the plain sum of the four stats; temp is not used.
-        health = var;
+        // health is the plain sum of the four stats.
+        health = clean + fit + food + love;
     }
 
     public void setLevelCap()

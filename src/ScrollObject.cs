@@ -52,8 +52,6 @@ public class ScrollObject : MonoBehaviour {
     {    	
         if (triggered)
         {
-            // offset is not used; movement comes only from ground.worldSpeed.
-            float offset = Time.time * scrollSpeed;
             int rand;
 
             transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z - ground.worldSpeed);

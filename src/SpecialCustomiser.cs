@@ -44,9 +44,7 @@ public class SpecialCustomiser : MonoBehaviour {
 
     public void switchHornState()
     {
-        bool temp = playerData.horn;
-        temp = !temp;
-        playerData.horn = temp;
+        playerData.horn = !playerData.horn;
 
         refresh();
     }

@@ -58,7 +58,7 @@ public class StatsBar : MonoBehaviour {
 		loveIcon.fillAmount = maxLove;
 		
 		
-		happinessIcon.fillAmount = playerData.health / playerData.levelCap*1;
+		happinessIcon.fillAmount = playerData.health / playerData.levelCap;
 		// rank is zero-based here; rank 0 is shown as 1.
 		var rank = playerData.rank + 1;
 		var rankStr = rank.ToString();

@@ -44,12 +44,9 @@ public class StatsManager : MonoBehaviour {
 		foreach( Text tx in Resources.FindObjectsOfTypeAll(typeof(Text)) as Text[]) {
 			txInScene.Add(tx);
 		}
-		{
-			var c =  txInScene;
-			for (var j = 0; j < c.Count; j ++){
-				var tx =  c[j];
-				tx.SetAllDirty();
-			};
+		for (var j = 0; j < txInScene.Count; j ++){
+			var tx =  txInScene[j];
+			tx.SetAllDirty();
 		}
 	}
 	
@@ -69,7 +66,7 @@ public class StatsManager : MonoBehaviour {
 
 	public virtual void updateStats() {
 		var lvCap = playerData.levelCap;
-		heartFill.fillAmount = playerData.health / playerData.levelCap * 1;
+		heartFill.fillAmount = playerData.health / playerData.levelCap;
 		heartFill.SetAllDirty();
 		nameTx.text = playerData.horseName;
 		nameTx.SetAllDirty();

@@ -136,7 +136,7 @@ public class TrekManager : MonoBehaviour {
 
 	public virtual void checkTimer() {
 		// complete ensures leaveTrek starts only once after Time.time passes endTime.
-		if (!(Time.time <= endTime) && !complete) {
+		if (Time.time > endTime && !complete) {
 			complete = true;
 			StartCoroutine(leaveTrek());
 		}
@@ -156,15 +156,9 @@ public class TrekManager : MonoBehaviour {
 	public virtual void checkView() {
 		var ray = new Ray(head.position, head.forward);
 		var dir = ray.GetPoint(20);
-		float x;
-		float z;
-		var pos1 = targetMarker.transform.position;
-		x = dir.x;
-		pos1.x = x;
-		targetMarker.transform.position = pos1;
 		var pos = targetMarker.transform.position;
-		z = dir.z;
-		pos.z = z;
+		pos.x = dir.x;
+		pos.z = dir.z;
 		targetMarker.transform.position = pos;
 		horse.setNewTarget(targetMarker.transform);
 	}
@@ -218,7 +212,7 @@ public class TrekManager : MonoBehaviour {
 		// Averages over windows of 1/updateRate seconds (0.25 s at 4). Subtracting the window
 		// instead of zeroing carries the overshoot forward. Example: 15 frames in 0.26 s gives
 		// about 57.7 fps.
-		if (!(dt <= (1f / updateRate))) {
+		if (dt > 1f / updateRate) {
 			fps = frameCount / dt;
 			frameCount = 0;
 			dt -= 1f / updateRate;

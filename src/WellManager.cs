@@ -39,12 +39,9 @@ public class WellManager : MonoBehaviour {
 		foreach( Text tx in Resources.FindObjectsOfTypeAll(typeof(Text)) as Text[]) {
 			txInScene.Add(tx);
 		}
-		{
-			var c =  txInScene;
-			for (var j = 0; j < c.Count; j ++){
-				var tx =  c[j];
-				tx.SetAllDirty();
-			};
+		for (var j = 0; j < txInScene.Count; j ++){
+			var tx =  txInScene[j];
+			tx.SetAllDirty();
 		}
 	}
 	
@@ -105,12 +102,7 @@ public class WellManager : MonoBehaviour {
 		var playerCamTransform = gazeCam.transform;
 		var camRay = new Ray(playerCamTransform.position, playerCamTransform.forward);
 		RaycastHit camHit;
-		if (Physics.Raycast(camRay, out camHit, 2000f)) {
-			var go = camHit.collider.gameObject;
-			if (go) {
-				return camHit;
-			}
-		}
+		Physics.Raycast(camRay, out camHit, 2000f);
 		return camHit;
 	}
 	
@@ -130,7 +122,6 @@ public class WellManager : MonoBehaviour {
 	/// spawns a bubble effect at the hit point.
 	/// </summary>
 	public virtual void cleanAt(Vector3 point) {
-		var wasDirty = playerData.isHorseDirty();
 		if (playerData.bubbles > 0) {
 			var newB = Instantiate(Bubbles);
 			newB.transform.position = point;
@@ -145,11 +136,8 @@ public class WellManager : MonoBehaviour {
 	/// Lowers the horse by 1 unit per call. Repeated calls keep lowering it.
 	/// </summary>
 	public virtual void hideHorse() {
-		var y = horse.transform.position.y - 1f;
 		var pos = horse.transform.position;
-		float y1;
-		y1 = y;
-		pos.y = y1;
+		pos.y -= 1f;
 		horse.transform.position = pos;
 	}
 

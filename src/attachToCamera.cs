@@ -31,12 +31,8 @@ public class attachToCamera : MonoBehaviour {
 	/// </summary>
 	public virtual void place() {
 		transform.position = attachTo.transform.position + (attachTo.transform.forward * 4);
-		float y;
 		var pos = transform.position;
-		float y1;
-		y = (transform.position.y + 1.5f);
-		y1 = y;
-		pos.y = y1;
+		pos.y += 1.5f;
 		transform.position = pos;
 	}
 
