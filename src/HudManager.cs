@@ -38,8 +38,8 @@ public class HudManager : MonoBehaviour
 		float _total = foodAmount + runAmount + cleanAmount;
 		// Each stat adds a third. For example, 0.5, 1 and 1 give 2.5 × 33 / 100 = 0.825. A full 1
 		// + 1 + 1 gives 0.99.
-		float _damage = 33 * _total;
-		heartFill.fillAmount = _damage / 100;
+		float _percent = 33 * _total;
+		heartFill.fillAmount = _percent / 100;
 	}
 
 	public virtual void updateHealth(float val)

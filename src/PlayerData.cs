@@ -174,7 +174,7 @@ public class PlayerData : MonoBehaviour {
         DateTime loadDateTime = DateTime.Parse(str);
         TimeSpan timeDiff = System.DateTime.Now - loadDateTime;
 
-        float hoursDiff = (float)(timeDiff.TotalSeconds / 60 / 60);
+        float hoursDiff = (float)(timeDiff.TotalSeconds / Utils.HOUR);
 
         foodStuffs[0].amount = ES2.Load<int>("food_0_amount");
         foodStuffs[1].amount = ES2.Load<int>("food_1_amount");

@@ -45,17 +45,17 @@ public class StatsBar : MonoBehaviour {
 		// makes the divisor zero.
 		var lvCap = playerData.levelCap;
 		var foodCap = (lvCap / 100f) * playerData.foodCap;
-		var maxFood = 1f / foodCap * playerData.food;
-		foodIcon.fillAmount = maxFood;
+		var foodFill = 1f / foodCap * playerData.food;
+		foodIcon.fillAmount = foodFill;
 		var fitCap = (lvCap / 100f) * playerData.fitCap;
-		var maxFit = 1f / fitCap * playerData.fit;
-		fitIcon.fillAmount = maxFit;
+		var fitFill = 1f / fitCap * playerData.fit;
+		fitIcon.fillAmount = fitFill;
 		var cleanCap = (lvCap / 100f) * playerData.cleanCap;
-		var maxClean = 1f / cleanCap * playerData.clean;
-		cleanIcon.fillAmount = maxClean;
+		var cleanFill = 1f / cleanCap * playerData.clean;
+		cleanIcon.fillAmount = cleanFill;
 		var loveCap = (lvCap / 100f) * playerData.loveCap;
-		var maxLove = 1f / loveCap * playerData.love;
-		loveIcon.fillAmount = maxLove;
+		var loveFill = 1f / loveCap * playerData.love;
+		loveIcon.fillAmount = loveFill;
 		
 		
 		happinessIcon.fillAmount = playerData.health / playerData.levelCap;

@@ -74,11 +74,11 @@ public class StatsManager : MonoBehaviour {
 		var dt = DateTime.Now;
 		var ts = dt - playerData.bornTime;
 		var timePassedInSecs = (float)ts.TotalSeconds;
-		var timePassedInMins = timePassedInSecs / 60;
+		var timePassedInMins = timePassedInSecs / Utils.MINUTE;
 		// Dividing minutes by 1440 gives days. Example: 3000 minutes is 2.08, converted to 2, then
 		// 1 is added, so 3 is shown.
-		var timePassedInHrs = timePassedInMins / 1440;
-		var days = UnityBuiltins.parseInt(timePassedInHrs);
+		var timePassedInDays = timePassedInMins / 1440;
+		var days = UnityBuiltins.parseInt(timePassedInDays);
 		days++;
 		ageTx.text = days.ToString() + " months";
 		
